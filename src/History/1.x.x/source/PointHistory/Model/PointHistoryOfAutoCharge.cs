@@ -1,0 +1,6 @@
+namespace Mivolix.PrintAdmin.Point.History.Model
+{
+	public class PointHistoryOfAutoCharge : PointHistoryBase
+	{
+	}
+}

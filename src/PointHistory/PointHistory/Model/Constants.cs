@@ -1,0 +1,7 @@
+namespace Mivolix.PrintAdmin.Point.History.Model
+{
+	public static class Constants
+	{
+		public const string OperationUserIdOfSystem = "SYSTEM";
+	}
+}
