@@ -1,0 +1,8 @@
+namespace Mivolix.PrintAdmin.PageLimit.Model
+{
+	public enum LimitTypeOfFunction
+	{
+		Print,
+		Copy,
+	}
+}

@@ -1,0 +1,9 @@
+namespace Mivolix.PrintAdmin.Server.Model
+{
+	public enum QuotaManagementType
+	{
+		Point,
+		PageUnit,
+		None,
+	}
+}
