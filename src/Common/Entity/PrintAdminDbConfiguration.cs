@@ -10,7 +10,6 @@ namespace Mivolix.PrintAdmin.Common.Entity
 		public PrintAdminDbConfiguration()
 		{
 			SetProviderFactory("System.Data.SQLite", SQLiteFactory.Instance);
-			SetProviderFactory("System.Data.SQLite.EF6", SQLiteProviderFactory.Instance);
 			SetProviderServices("System.Data.SQLite", (DbProviderServices)SQLiteProviderFactory.Instance.GetService(typeof(DbProviderServices)));
 		}
 	}
