@@ -14,7 +14,7 @@ namespace Mivolix.PrintAdmin.Point.History
 {
 	public class PointHistoryManager
 	{
-		public IReadOnlyList<Mivolix.PrintAdmin.Point.History.Model.PointHistory> Get(string userId)
+		public IReadOnlyList<Model.PointHistory> Get(string userId)
 		{
 			DebugLog.Write(userId);
 			List<Model.PointHistory> results = null;
@@ -31,8 +31,8 @@ namespace Mivolix.PrintAdmin.Point.History
 					var sqlQuery = from history in dbContext.PointHistories
 						where history.TargetUserId == userId
 						select history;
-					Mapper.CreateMap<PointHistoryEntity, Mivolix.PrintAdmin.Point.History.Model.PointHistory>();
-					results = Mapper.Map<List<Mivolix.PrintAdmin.Point.History.Model.PointHistory>>(sqlQuery);
+					Mapper.CreateMap<PointHistoryEntity, Model.PointHistory>();
+					results = Mapper.Map<List<Model.PointHistory>>(sqlQuery);
 				}
 				
 			}
@@ -45,7 +45,7 @@ namespace Mivolix.PrintAdmin.Point.History
 			return results;
 		}
 
-		public IReadOnlyList<Mivolix.PrintAdmin.Point.History.Model.PointHistory> GetUsageHistory(string userId, int year, int month)
+		public IReadOnlyList<Model.PointHistory> GetUsageHistory(string userId, int year, int month)
 		{
 			DebugLog.Write(userId, year, month);
 			List<Model.PointHistory> results = null;
@@ -92,8 +92,8 @@ namespace Mivolix.PrintAdmin.Point.History
 							&& history.Operation != OperationType.Substract
 						);
 					}
-					Mapper.CreateMap<PointHistoryEntity, Mivolix.PrintAdmin.Point.History.Model.PointHistory>();
-					results = Mapper.Map<List<Mivolix.PrintAdmin.Point.History.Model.PointHistory>>(sqlQuery);
+					Mapper.CreateMap<PointHistoryEntity, Model.PointHistory>();
+					results = Mapper.Map<List<Model.PointHistory>>(sqlQuery);
 				}
 
 			}
@@ -133,7 +133,7 @@ namespace Mivolix.PrintAdmin.Point.History
 			return result;
 		}
 
-		public void Create(Mivolix.PrintAdmin.Point.History.Model.PointHistoryOfPoint history)
+		public void Create(PointHistoryOfPoint history)
 		{
 			DebugLog.Write(history);
 			if (history == null
@@ -163,7 +163,7 @@ namespace Mivolix.PrintAdmin.Point.History
 			DebugLog.Write();
 		}
 
-		public void Create(Mivolix.PrintAdmin.Point.History.Model.PointHistoryOfAutoCharge history)
+		public void Create(PointHistoryOfAutoCharge history)
 		{
 			DebugLog.Write(history);
 			if (history == null
@@ -196,7 +196,7 @@ namespace Mivolix.PrintAdmin.Point.History
 			DebugLog.Write();
 		}
 
-		public void Create(Mivolix.PrintAdmin.Point.History.Model.PointHistoryOfJob history)
+		public void Create(PointHistoryOfJob history)
 		{
 			DebugLog.Write(history);
 			if (history == null
@@ -228,7 +228,7 @@ namespace Mivolix.PrintAdmin.Point.History
 			DebugLog.Write();
 		}
 
-		public void Create(Mivolix.PrintAdmin.Point.History.Model.PointHistoryOfPageOperation history)
+		public void Create(PointHistoryOfPageOperation history)
 		{
 			DebugLog.Write(history);
 			if(history != null && (history.Operation
